@@ -45,9 +45,9 @@ namespace SeatchMachine
 						SQLdstring = FormdSQL("SELECT * FROM nb WHERE ", viewT.ByWord(word, ' '), "=", "");
 					else
 						if	(ShowOnlyWomen)
-						SQLdstring = FormdSQL("SELECT * FROM nb WHERE Pol='W' AND (", viewT.ByWord(word, ' '), "=", "") + ")";
+						SQLdstring = FormdSQL("SELECT * FROM nb WHERE Poul='W' AND (", viewT.ByWord(word, ' '), "=", "") + ")";
 					else
-						SQLdstring = FormdSQL("SELECT * FROM nb WHERE Pol='M' AND (", viewT.ByWord(word, ' '), "=", "") + ")";
+						SQLdstring = FormdSQL("SELECT * FROM nb WHERE Poul='M' AND (", viewT.ByWord(word, ' '), "=", "") + ")";
 				else
 					if	(	ShowAll)
 					SQLdstring = FormdSQL("SELECT * FROM nb WHERE ", viewT.ByWord(word, ' '), "LIKE", "%");

@@ -365,7 +365,7 @@ namespace Show
 				System.Data.OleDb.OleDbConnection myConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = " + PathToData + @"\" + Base[Count]);
 				myConnection.Open();
 
-				System.Data.OleDb.OleDbCommand myCommand = new OleDbCommand("SELECT Person,DateOfBirth FROM nb WHERE DateOfBirth <> NULL", myConnection);
+				System.Data.OleDb.OleDbCommand myCommand = new OleDbCommand("SELECT Person,DateOfBirth FROM nb WHERE DateOfBirth IS NOT NULL", myConnection);
 				System.Data.OleDb.OleDbDataReader myReader = myCommand.ExecuteReader();
 
 
