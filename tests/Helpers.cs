@@ -59,13 +59,13 @@ static class Helpers
 		return result;
 	}
 
-	// Элемент формы с этим текстом (внутрь NumericUpDown не заходим)
+	// Элемент формы с этим текстом (заходим только в GroupBox, не в NumericUpDown или ComboBox)
 	public static T Find<T>(Control parent, string text) where T : Control
 	{
 		foreach (Control c in parent.Controls)
 		{
 			if (c is T && (text == null || c.Text == text)) return (T)c;
-			if (c is NumericUpDown) continue;
+			if (!(c is GroupBox)) continue;
 			T found = Find<T>(c, text);
 			if (found != null) return found;
 		}

@@ -188,8 +188,8 @@ namespace CopyTheBase
 					{
 						try
 						{
-							fil=new FileInfo(StartPath+"\\"+selectBase+"\\"+file);
-							fil.CopyTo(StartPath+"\\"+textBox1.Text+"\\"+file);
+							fil=new FileInfo(StartPath+"\\"+selectBase+"\\"+file.Name);
+							fil.CopyTo(StartPath+"\\"+textBox1.Text+"\\"+file.Name);
 						}
 						catch
 						{break;}

@@ -211,7 +211,7 @@ namespace LoadOptions
 			{
 				try
 				{
-				nameBase[i] =	fn.ToString();
+				nameBase[i] =	fn.Name;
 					i++;
 				// Stops after 50 names. haveBase then holds the count, and the slots from that
 				// index on stay null.
