@@ -163,7 +163,7 @@ public class DataTests
 		DataView view = show.ThisTime(new[] { "F.mdb", null }, new DateTime(2023, 12, 25), 10);
 		Assert.Equal(new[] { "Сегодня", "Скоро", "Через год" }, view.Cast<DataRowView>().Select(r => (string)r["Личность"]).ToArray());
 		Assert.Equal(new[] { 0, 5, 8 }, view.Cast<DataRowView>().Select(r => Convert.ToInt32(r["Дней осталось"])).ToArray());
-		Assert.Equal(33, Convert.ToInt32(view[1]["Исполниться"]));
+		Assert.Equal(new[] { 28, 33, 24 }, view.Cast<DataRowView>().Select(r => Convert.ToInt32(r["Исполниться"])).ToArray());
 		Assert.Equal(new DateTime(1990, 12, 30), view[1]["Дата рождения"]);
 
 		DataView leap = show.ThisTime(new[] { "F.mdb", null }, new DateTime(2023, 2, 20), 10);

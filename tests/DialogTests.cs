@@ -1,5 +1,8 @@
+using System.Diagnostics;
+using System.Threading;
 using System.Windows.Forms;
 using SeatchForm;
+using TestTimerBox;
 using Xunit;
 
 [Collection("forms")]
@@ -22,6 +25,28 @@ public class DialogTests
 		Assert.Equal(10, shown);
 		Assert.Equal(20, accepted);
 		Assert.Equal(20, box.TimerDelay);
+	}
+
+	[Fact]
+	public void TestTimerShowsTheTypedTextAfterTheDelay()
+	{
+		bool atOnce = true;
+		long delay = 0;
+		Helpers.Show(new TestTimer(10), f =>
+		{
+			var watch = Stopwatch.StartNew();
+			Helpers.Find<TextBox>(f, null).Text = "проба";
+			atOnce = Helpers.Find<Label>(f, "проба") != null;
+			while (Helpers.Find<Label>(f, "проба") == null && watch.ElapsedMilliseconds < 5000)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			delay = watch.ElapsedMilliseconds;
+			Helpers.Click(f, "Принять");
+		});
+		Assert.False(atOnce);
+		Assert.InRange(delay, 450, 4999);
 	}
 
 	[Fact]

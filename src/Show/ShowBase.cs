@@ -407,6 +407,8 @@ namespace Show
 						DateTime Today2 = new DateTime(NowTime.Year, 12, 31);
 						DateTime Today3 = new DateTime(NowTime.Year + 1, TimeBase.Month, nextYearDay);
 						tableRow1["Дней осталось"] = Today2.DayOfYear + Today3.DayOfYear - NowTime.DayOfYear;
+						//День рождения уже в следующем году
+						tableRow1["Исполниться"] = NowTime.Year + 1 - TimeBase.Year;
 					}
 
 					TimeTable.Rows.Add(tableRow1);
