@@ -108,7 +108,7 @@ namespace Example
 																		  this.button1,
 																		  this.textBox1});
 			this.Name = "MainForm";
-			this.Text = "Записная книжка";
+			this.Text = "Адресная книга";
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).EndInit();
 			this.ResumeLayout(false);
 
