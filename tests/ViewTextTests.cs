@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Threading.Tasks;
 using View;
 using Xunit;
 
@@ -14,9 +16,13 @@ public class ViewTextTests
 		string[] names = view.SetNameMass(new[] { "A", "B", null });
 		Assert.Equal(51, names.Length);
 		Assert.Equal(new[] { "A.mdb", "B.mdb", null }, new[] { names[0], names[1], names[2] });
+		Assert.Equal(new[] { "A.mdb", "B.mdb", null }, view.SetNameMass(new[] { "A", "B" }).Take(3));
 		Assert.Equal("photo.jpg", view.GetFileName(@"C:\Фото\photo.jpg"));
 		Assert.Equal("abcdefghij", view.DeleteSpace("a b*c\\d/e:f?g\"h<i>j"));
 		Assert.Equal("abcdefghij k", view.DeleteSymbol("a\\b/c:d*e?f\"g<h>i|j k"));
+		Task<string> longLine = Task.Run(() => view.DeleteSymbol(new string('я', 300)));
+		Assert.True(longLine.Wait(5000));
+		Assert.Equal(300, longLine.Result.Length);
 		Assert.Equal("photo1.jpg", view.newFileName("photo.jpg", 1));
 		Assert.Equal("photo2.jpg", view.newFileName("photo1.jpg", 2));
 		Assert.Equal(@"D:\Base\Friends.mdb", view.SetFolder(@"D:\Base\Friends.mdb", "/start"));
@@ -32,6 +38,8 @@ public class ViewTextTests
 		Assert.Equal("A*B*C*", view.LinkupWords(words));
 		Assert.True(view.IncludSubString(words, "B"));
 		Assert.False(view.IncludSubString(words, "D"));
+		Assert.False(view.IncludSubString(Enumerable.Repeat("A", 51).ToArray(), "D"));
+		Assert.Equal("A*B*", view.LinkupWords(new[] { "A", "B" }));
 		Assert.Equal(new[] { "A", "X", "C", null }, view.RemoverMass(new[] { "A", "B", "C", null }, "B", "X"));
 		Assert.Equal(new[] { "A", "B", null }, view.RemoverMass(new[] { "A", "B", null }, "Z", "X"));
 		Assert.Equal(new[] { "A", "C", null, null }, view.EditMass(new[] { "A", "B", "C", null }, "B"));
@@ -42,6 +50,10 @@ public class ViewTextTests
 		lines[1, 0] = "Борис"; lines[1, 1] = "3";
 		string[,] moved = view.MoveLineMessage(lines);
 		Assert.Equal(new[] { "Борис", "3", null }, new[] { moved[0, 0], moved[0, 1], moved[1, 0] });
+		var full = new string[15, 2];
+		for (int i = 0; i < 15; i++) { full[i, 0] = "имя" + i; full[i, 1] = i.ToString(); }
+		moved = view.MoveLineMessage(full);
+		Assert.Equal(new[] { "имя1", "имя14", "14", null }, new[] { moved[0, 0], moved[13, 0], moved[13, 1], moved[14, 0] });
 	}
 
 	[Fact]

@@ -23,7 +23,7 @@ namespace View
 			string s = "";
 			if(FileName != "" && FileName != null)
 			{
-				for(byte i = 0;FileName[i] != '.' && i < FileName.Length - 1;i++)
+				for(byte i = 0;i < FileName.Length && FileName[i] != '.';i++)
 					s = s + FileName[i];
 			}
 			return s;
@@ -36,7 +36,7 @@ namespace View
 		public string[] SetNameMass(string[] Name) // добавляет расширения '.mdb' массиву строк
 		{
 			string[] s = new string[51];
-			for(byte i = 0;Name[i] != null;i++)
+			for(byte i = 0;i < Name.Length && Name[i] != null;i++)
 			{
 				try
 				{
@@ -53,7 +53,7 @@ namespace View
 			string s = "";
 			if(FilePath != "")
 			{
-				for(int i = FilePath.Length - 1;FilePath[i] != '\\' && i != 0;i--)
+				for(int i = FilePath.Length - 1;i >= 0 && FilePath[i] != '\\';i--)
 					s = FilePath[i] + s;
 			}
 			return s;
@@ -66,7 +66,7 @@ namespace View
 				for(int i = 0;i < InitialString.Length;i++)
 					if(InitialString[i] != ' ' && InitialString[i] != '*' && InitialString[i] != '\\' &&
 						InitialString[i] != '/' && InitialString[i] != ':' && InitialString[i] != '?' &&
-						InitialString[i] != ':' && InitialString[i] != '"' && InitialString[i] != '<' &&
+						InitialString[i] != '|' && InitialString[i] != '"' && InitialString[i] != '<' &&
 						InitialString[i] != '>')
 						s = s + InitialString[i];
 			}
@@ -86,7 +86,7 @@ namespace View
 			if(number == 1)
 				s = s + "1" + s1;
 			else
-				s = s.Substring(0,s.Length - number.ToString().Length) + number.ToString() + s1;
+				s = s.Substring(0,s.Length - (number - 1).ToString().Length) + number.ToString() + s1;
 			return s;
 		}
 		public string FormatTextView(string Text, int num) // выбор слова для показа в зависимости от колличества
@@ -126,7 +126,7 @@ namespace View
 			}
 			else
 			{
-				for(;num >= 10;num -= 10);
+				num = num % 100 < 20 ? num % 100 : num % 10;
 				if(num == 1)
 					switch(Text)
 					{
@@ -183,13 +183,13 @@ namespace View
 		public string LinkupWords(string[] words) // связывает массив строк в единую строку
 		{
 			string s = "";
-			for(int i = 0;words[i] != null;i++)
+			for(int i = 0;i < words.Length && words[i] != null;i++)
 				s = s + words[i] + "*";
 			return s;
 		}
 		public bool IncludSubString(string[] Data, string subString) // проверка наличие подстроки в массиве
 		{
-			for(byte i = 0;Data[i] != null && i <= 50;i++)
+			for(byte i = 0;i < Data.Length && i <= 50 && Data[i] != null;i++)
 				if(Data[i] == subString)
 					return true;
 			return false;
@@ -240,7 +240,7 @@ namespace View
 					if(StartMass[i] == Name)
 					{
 						delBaseLine = i;
-						for(;StartMass[i+1] != null;i++)
+						for(;i + 1 < StartMass.Length && StartMass[i+1] != null;i++)
 							StartMass[i] = StartMass[i+1];
 						StartMass[i] = null;
 						return StartMass;
@@ -251,7 +251,7 @@ namespace View
 		public string DeleteSymbol(string line) // удаляет недопустимые в имени файла символы
 		{
 			string s="";
-			for(byte i=0;i <= line.Length - 1;i++)
+			for(int i=0;i <= line.Length - 1;i++)
 			{
 				switch(line[i])
 				{
@@ -300,7 +300,7 @@ namespace View
 		public string[,] MoveLineMessage(string[,] Mass) // сдвигает строки из массива напоминаний вверх
 		{
 			string[,] s = new string[15,2];
-			for(byte i=0;Mass[i,0] != null;i++)
+			for(byte i=0;i < 14 && Mass[i,0] != null;i++)
 			{
 				s[i,0] = Mass[i + 1,0];
 				s[i,1] = Mass[i + 1,1];
