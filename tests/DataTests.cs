@@ -108,6 +108,11 @@ public class DataTests
 			{ show.Position[2, 0], show.Position[2, 1] } });
 		Assert.Equal("текст Вера", show.ViewBase.Rows[2]["текст"]);
 
+		Helpers.Base(folder, "C", Enumerable.Range(0, 300).SelectMany(n => new[] { "Имя " + n, "W", "" }).ToArray());
+		var big = new ShowBase(folder);
+		big.LoadData(new[] { "C.mdb", null });
+		Assert.Equal(new[] { 300, 300 }, new[] { big.SizeBase, big.Position[1, 0] });
+
 		var none = new ShowBase(folder);
 		none.LoadData(new[] { "Нет.mdb", null });
 		Assert.False(none.FindAnyBase);

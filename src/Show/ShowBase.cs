@@ -14,7 +14,7 @@ namespace Show
 		private string strSQL = "SELECT * FROM nb";
 
 		//Размер базы
-		private byte size = 0;
+		private int size = 0;
 
 		//выдача данных таблицы
 		DataTable baseTable = new DataTable("nb"); 
@@ -47,7 +47,7 @@ namespace Show
 		public bool FindAnyBase { get { return findAnyBase; } }
 
 		//размер базы
-		public byte SizeBase{ get{ return size; } }
+		public int SizeBase{ get{ return size; } }
 
 		//Позиции файлов в таблице
 		public int[,] Position{ get{ return position; } }
@@ -234,12 +234,12 @@ namespace Show
 			//Закачка нескольких файлов
 			for(byte i = 0; SoursData[i] != null;i++)
 			{
+				//Заполнение данными
+				System.Data.OleDb.OleDbConnection myConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = " + PathToData + @"\" + SoursData[i]);
+
 				//Обработка исключений	
 				try
 				{
-					//Заполнение данными
-					System.Data.OleDb.OleDbConnection myConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = " + PathToData + @"\" + SoursData[i]);
-
 					myConnection.Open();
 	
 					System.Data.OleDb.OleDbCommand myCommand = new OleDbCommand(strSQL, myConnection);
@@ -302,6 +302,7 @@ namespace Show
 				}
 				catch
 				{
+					myConnection.Close();
 				}
 			}
 
