@@ -121,5 +121,23 @@ public class BaseTests
 		Assert.Equal(new[] { "A.mdb", "C.mdb" }, Directory.GetFiles(folder, "*.mdb").Select(Path.GetFileName).OrderBy(n => n));
 		Assert.True(File.Exists(Path.Combine(folder, "C", "1.jpg")));
 		Assert.False(Directory.Exists(Path.Combine(folder, "B")));
+
+		// У базы A нет папки: переносится только файл
+		var noFolder = new Rename(folder, new[] { "A", "C", null }, 0);
+		Assert.Equal(DialogResult.OK, Helpers.Show(noFolder, f => { Helpers.Find<TextBox>(f, null).Text = "E"; Helpers.Click(f, "Применить"); }));
+		Assert.True(File.Exists(Path.Combine(folder, "E.mdb")));
+
+		// Папку не перенести, имя занято папкой: файл остаётся под старым именем
+		Directory.CreateDirectory(Path.Combine(folder, "D"));
+		bool kept = false;
+		Helpers.Show(new Rename(folder, new[] { "E", "C", null }, 1), f =>
+		{
+			Helpers.Find<TextBox>(f, null).Text = "D";
+			Helpers.Click(f, "Применить");
+			kept = File.Exists(Path.Combine(folder, "C.mdb")) && !File.Exists(Path.Combine(folder, "D.mdb"));
+			Helpers.Click(f, "Отмена");
+		});
+		Assert.True(kept);
+		Assert.True(File.Exists(Path.Combine(folder, "C", "1.jpg")));
 	}
 }

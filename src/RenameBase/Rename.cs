@@ -206,7 +206,18 @@ namespace RenameBase
 				FileInfo fi = new FileInfo(StartPath + "\\" + viewT.SetName(selectBase));
 				fi.MoveTo(StartPath + "\\" + viewT.SetName(textBox1.Text));
 				DirectoryInfo di = new DirectoryInfo(StartPath + "\\" + selectBase);
-				di.MoveTo(StartPath + "\\" + textBox1.Text);
+				// Папки у базы может не быть; если её не перенести, файлу возвращается старое имя
+				try
+				{
+					if	(di.Exists)
+						di.MoveTo(StartPath + "\\" + textBox1.Text);
+				}
+				catch
+				{
+					fi.MoveTo(StartPath + "\\" + viewT.SetName(selectBase));
+					label2.Text = "Папку базы переименовать не удалось!";
+					return;
+				}
 				Form.ActiveForm.DialogResult = DialogResult.OK;
 				newName = textBox1.Text;
 				Form.ActiveForm.Close();
