@@ -25,9 +25,9 @@ namespace Action
 
 		public bool DeleteNote(string NamePerson)
 		{
+			OleDbConnection myConnection =new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = "+PathToData); 
 			try
 			{	
-					OleDbConnection myConnection =new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = "+PathToData); 
 					myConnection.Open();  
 					DataSet myDataSet =new DataSet();
 					OleDbDataAdapter myOleDbDataAdapter =new OleDbDataAdapter("SELECT * from nb",myConnection);
@@ -43,6 +43,7 @@ namespace Action
 			}
 			catch
 			{
+				myConnection.Close();
 				return false;
 			}
 			return true;
@@ -50,9 +51,9 @@ namespace Action
 
 		public bool InsertNote(string[] ToWrite,bool Date,DateTime Time,DateTime Making)
 		{
+			OleDbConnection myConnection =new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = "+PathToData); 
 			try
 			{
-				OleDbConnection myConnection =new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = "+PathToData); 
 				myConnection.Open();  
 				DataSet myDataSet =new DataSet();
 				OleDbDataAdapter myOleDbDataAdapter =new OleDbDataAdapter("SELECT * from nb",myConnection);
@@ -181,15 +182,16 @@ namespace Action
 			}
 			catch
 			{
+				myConnection.Close();
 				return false;
 			}
 			return true;
 		}
 		public bool Updata(string[] ToWrite,string oldName,bool Date,DateTime Time,DateTime Making)
 		{
+			OleDbConnection myConnection =new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = "+PathToData); 
 			try
 			{
-				OleDbConnection myConnection =new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source = "+PathToData); 
 				myConnection.Open();  
 				OleDbDataAdapter myOleDbDataAdapter;
 				DataSet myDataSet =new DataSet();
@@ -245,6 +247,7 @@ namespace Action
 			}
 			catch
 			{
+				myConnection.Close();
 				return false;
 			}
 			return true;

@@ -228,14 +228,15 @@ namespace LoadOptions
 
 		public	void	SetOptions(	string[]	Infa, byte	count)
 		{	
+			StreamWriter myStreamWriter = null;
 			try
 			{
 			FileStream myFileStream = new FileStream(StartupPath + "\\" + optionFile, FileMode.Create, FileAccess.Write);
-			StreamWriter myStreamWriter = new StreamWriter(myFileStream, Encoding.Default);			
+			myStreamWriter = new StreamWriter(myFileStream, Encoding.Default);			
 				
 				// count is the last index, not a length: a count of 12 writes Infa[0] to Infa[12],
 				// which are the 13 lines LoadOptions reads. Each line ends with CRLF, and any
-				// failure is swallowed.
+				// failure is swallowed once the file is closed.
 				for	(byte i = 0; i <= count; i++)
 					myStreamWriter.Write(Infa[i] + "\r\n");
 
@@ -244,6 +245,7 @@ namespace LoadOptions
 			}
 			catch
 			{
+				if (myStreamWriter != null) myStreamWriter.Close();
 			}
 		}
 	}

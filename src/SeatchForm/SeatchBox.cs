@@ -376,7 +376,7 @@ namespace SeatchForm
 				bool Checked = true;
 	
 				//Цикл
-				for (; BaseList[i] != null && i <= 50;i++)
+				for (; i < BaseList.Length && i <= 50 && BaseList[i] != null;i++)
 				{
 					checkedListBox1.Items.AddRange(new object[]{BaseList[i]});
 
