@@ -5,7 +5,6 @@
  * it.
  */
 using System;
-using System.Data;
 using View;
 
 namespace SeatchMachine
@@ -19,14 +18,11 @@ namespace SeatchMachine
 		private	bool	SeatchOnlyWord;
 		private bool	ShowAll;
 		private bool	ShowOnlyWomen;
-		private string	SeatchPlace = "";
-		private DataTable	baseTable = new DataTable("nb"), basePerson = new DataTable("nb");
 		private string[]	column = {"Person", "value0", "value1", "value2", "value3", "value4", "value5", "value6", "value7", "value8", "value9", "value10", "value11", "value12", "value0", "Foto"};
 
 		public	Seatch(string StartupPath, bool SeatchOnlyWord, bool ShowAll, bool ShowOnlyWomen)
 		{
 		this.StartupPath	=	StartupPath;
-			SeatchPlace		=	SeatchPlace;
 			this.SeatchOnlyWord	=	SeatchOnlyWord;
 			this.ShowAll		=	ShowAll;
 			this.ShowOnlyWomen	=	ShowOnlyWomen;
