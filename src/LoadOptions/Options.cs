@@ -7,7 +7,6 @@
  */
 using System;
 using System.IO;
-using	System.Data.OleDb;
 using System.Text;
 using View;
 
@@ -25,7 +24,7 @@ namespace LoadOptions
 		/// over this array can use that null as an end marker.
 		/// </summary>
 		private	string[]	nameBase = new string[CountBase];
-		private bool		seatchWord, useSeath, cauntDayRememberOn, loadFirstPix, birthRemember, explorerSelectBaseOnBirth, showBaseFoto;
+		private bool		seatchWord, useSeath, loadFirstPix, birthRemember, explorerSelectBaseOnBirth, showBaseFoto;
 		private	byte		cauntDayRemember, haveBase;
 		private	bool		errors = false;
 
@@ -137,8 +136,7 @@ namespace LoadOptions
 				// on the first load. The line is still consumed, so the later lines stay aligned.
 				try
 				{
-					string a	= srOptLoad.ReadLine();
-					timerDeley =  Int32.Parse(a);
+					timerDeley =  Int32.Parse(srOptLoad.ReadLine());
 				}
 				catch
 				{
