@@ -316,11 +316,6 @@ namespace Show
 		//Дни от сегодняшнего дня
 		public System.Data.DataView ThisTime(string[] Base, System.DateTime TimeNow, byte rememdeDay)
 		{
-			DateTime NowTime;
-
-			//Устанавливаем переменную
-			NowTime = TimeNow;
-
 			DataTable TimeTable = new DataTable("nb");
 
 			DataColumn ColumnFIO            = new DataColumn();
@@ -329,11 +324,11 @@ namespace Show
 			ColumnFIO.AllowDBNull           = false;
 			ColumnFIO.Unique                = false;
 		
-			DataColumn ColumnDayOfBirdth      = new DataColumn();
-			ColumnDayOfBirdth.DataType        = Type.GetType("System.DateTime");
-			ColumnDayOfBirdth.ColumnName      = "Дата рождения";
-			ColumnDayOfBirdth.AllowDBNull     = true;
-			ColumnDayOfBirdth.Unique          = false;
+			DataColumn ColumnDayOfBirth       = new DataColumn();
+			ColumnDayOfBirth.DataType         = Type.GetType("System.DateTime");
+			ColumnDayOfBirth.ColumnName       = "Дата рождения";
+			ColumnDayOfBirth.AllowDBNull      = true;
+			ColumnDayOfBirth.Unique           = false;
 
 			DataColumn ColumnRemainderDay     = new DataColumn();
 			ColumnRemainderDay.DataType       = Type.GetType("System.Int16");
@@ -349,7 +344,7 @@ namespace Show
 
 
 			TimeTable.Columns.Add(ColumnFIO);
-			TimeTable.Columns.Add(ColumnDayOfBirdth);
+			TimeTable.Columns.Add(ColumnDayOfBirth);
 			TimeTable.Columns.Add(ColumnRemainderDay);
 			TimeTable.Columns.Add(ColumnAge);
 
@@ -373,7 +368,7 @@ namespace Show
 				//Переносим данные в массив для обработки во время чтения
 				while (myReader.Read())
 				{
-					DateTime Today;
+					DateTime BirthdayThisYear;
 					DateTime TimeBase;
 
 					DataRow tableRow1 = TimeTable.NewRow();
@@ -386,30 +381,30 @@ namespace Show
 					tableRow1["Дата рождения"]      = TimeBase;
 
 					//Исполнится лет
-					tableRow1["Исполниться"]        = NowTime.Year - TimeBase.Year;
+					tableRow1["Исполниться"]        = TimeNow.Year - TimeBase.Year;
 
 					//29 февраля в невисокосный год считаем 28-м
 					bool leapDay = TimeBase.Month == 2 && TimeBase.Day == 29;
-					int thisYearDay = (leapDay && !DateTime.IsLeapYear(NowTime.Year)) ? 28 : TimeBase.Day;
-					int nextYearDay = (leapDay && !DateTime.IsLeapYear(NowTime.Year + 1)) ? 28 : TimeBase.Day;
+					int thisYearDay = (leapDay && !DateTime.IsLeapYear(TimeNow.Year)) ? 28 : TimeBase.Day;
+					int nextYearDay = (leapDay && !DateTime.IsLeapYear(TimeNow.Year + 1)) ? 28 : TimeBase.Day;
 
 					//Подсчитываем дни
-					Today = new DateTime(NowTime.Year, TimeBase.Month, thisYearDay);
+					BirthdayThisYear = new DateTime(TimeNow.Year, TimeBase.Month, thisYearDay);
 
 					int RemainderDay;
 					
-					RemainderDay = Today.DayOfYear - NowTime.DayOfYear;
+					RemainderDay = BirthdayThisYear.DayOfYear - TimeNow.DayOfYear;
 					
 					
 					//Если не выходит за границы года
 					if (RemainderDay >= 0) tableRow1["Дней осталось"] = RemainderDay;
 					else
 					{
-						DateTime Today2 = new DateTime(NowTime.Year, 12, 31);
-						DateTime Today3 = new DateTime(NowTime.Year + 1, TimeBase.Month, nextYearDay);
-						tableRow1["Дней осталось"] = Today2.DayOfYear + Today3.DayOfYear - NowTime.DayOfYear;
+						DateTime EndOfYear = new DateTime(TimeNow.Year, 12, 31);
+						DateTime BirthdayNextYear = new DateTime(TimeNow.Year + 1, TimeBase.Month, nextYearDay);
+						tableRow1["Дней осталось"] = EndOfYear.DayOfYear + BirthdayNextYear.DayOfYear - TimeNow.DayOfYear;
 						//День рождения уже в следующем году
-						tableRow1["Исполниться"] = NowTime.Year + 1 - TimeBase.Year;
+						tableRow1["Исполниться"] = TimeNow.Year + 1 - TimeBase.Year;
 					}
 
 					TimeTable.Rows.Add(tableRow1);
