@@ -30,8 +30,7 @@ namespace View
 		}
 		public string SetName(string Name) // добавляет расширения '.mdb'
 		{
-			string s = Name + ".mdb";
-			return s;
+			return Name + ".mdb";
 		}
 		public string[] SetNameMass(string[] Name) // добавляет расширения '.mdb' массиву строк
 		{
@@ -202,19 +201,19 @@ namespace View
 			{
 				case 0:
 					if(IncreaseSort)
-						return comnd = comnd + " ORDER BY Person";
+						return comnd + " ORDER BY Person";
 					else
-						return comnd = comnd + " ORDER BY Person DESC";
+						return comnd + " ORDER BY Person DESC";
 				case 1:
 					if(IncreaseSort)
-						return comnd = comnd + " ORDER BY making";
+						return comnd + " ORDER BY making";
 					else
-						return comnd = comnd + " ORDER BY making DESC";
+						return comnd + " ORDER BY making DESC";
 				case 2:
 					if(IncreaseSort)
-						return comnd = comnd + " ORDER BY DateOfBirth";
+						return comnd + " ORDER BY DateOfBirth";
 					else
-						return comnd = comnd + " ORDER BY DateOfBirth DESC";
+						return comnd + " ORDER BY DateOfBirth DESC";
 			}
 			return comnd;
 		}
