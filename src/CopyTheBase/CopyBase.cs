@@ -183,13 +183,11 @@ namespace CopyTheBase
 				{
 					DirectoryInfo dir=new DirectoryInfo(StartPath+"\\"+selectBase); 
 					FileInfo[] files = dir.GetFiles("*.*"); 
-					FileInfo fil;
 					foreach(FileInfo file in files)
 					{
 						try
 						{
-							fil=new FileInfo(StartPath+"\\"+selectBase+"\\"+file.Name);
-							fil.CopyTo(StartPath+"\\"+textBox1.Text+"\\"+file.Name);
+							file.CopyTo(StartPath+"\\"+textBox1.Text+"\\"+file.Name);
 						}
 						catch
 						{break;}

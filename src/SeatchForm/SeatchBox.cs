@@ -42,7 +42,7 @@ namespace SeatchForm
 		{
 			InitializeComponent();
 			//Автоматический поиск с задержкой
-			numericUpDown1.Value = (decimal)((interval - 200) / 30);
+			numericUpDown1.Value = (interval - 200) / 30;
 			//Занесение в локальный массив списка имён баз
 			this.BaseList = BaseList;
 			//Выставляем сортировку
