@@ -37,7 +37,7 @@ namespace RenameBase
 		private	Label	label3;
 		private	ComboBox	comboBox1;
 
-		public	Rename(string StartPath, string[]	LoadedBase, int seatch)
+		public	Rename(string StartPath, string[]	LoadedBase, int select)
 		{
 			InitializeComponent();
 			this.StartPath		=	StartPath;
@@ -47,12 +47,12 @@ namespace RenameBase
 			textBox1.Text		=	LoadedBase[0];
 			selectBase			=	LoadedBase[0];
 			// Walks the array until its first null, so a null must follow the last name. The entry
-			// at index seatch is preselected, and otherwise the first entry is.
+			// at index select is preselected, and otherwise the first entry is.
 			for	(byte i	= 0; LoadedBase[i] != null; i++)
 			{
 				comboBox1.Items.AddRange(new object[]
 				{LoadedBase[i]});
-				if (seatch == i)
+				if (select == i)
 				{
 					comboBox1.Text		=	LoadedBase[i];
 					textBox1.Text		=	LoadedBase[i];
